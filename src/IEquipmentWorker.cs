@@ -1,0 +1,7 @@
+namespace Brilelin.PDA.Client.Common
+{
+    public interface IEquipmentWorker
+    {
+        void Execute();
+    }
+}
