@@ -26,8 +26,7 @@ namespace Brilelin.PDA.Client.Common
         /// </summary>
         public string GetParam(string name)
         {
-            // Params must not be null here, or LINQ throws ArgumentNullException instead.
-            var param = Params.FirstOrDefault(x => x.Name == name);
+            var param = Params == null ? null : Params.FirstOrDefault(x => x.Name == name);
             var val = param == null ? null : param.Value;
             if (val == null)
             {

@@ -99,6 +99,8 @@ namespace Brilelin.PDA.Client.Common.Tests
                 Assert.Throws<EquipmentExcuteException>(() => behavior.GetParam("port")).Message);
             Assert.Equal("使用该设备的Scan功能必须提供baud参数",
                 Assert.Throws<EquipmentExcuteException>(() => behavior.GetParam("baud")).Message);
+            Assert.Equal("使用该设备的Scan功能必须提供port参数",
+                Assert.Throws<EquipmentExcuteException>(() => new ExcuteBehavior { BehaviorName = "Scan" }.GetParam("port")).Message);
         }
     }
 }
